@@ -50,11 +50,8 @@ namespace UnityEngine {
 		public static Quaternion Inverse(Quaternion q){ return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion AngleAxis(float angulo, Vector3 eixo){
-			float m = eixo.magnitude;
-			if(m == 0)
-				return identity;
 			float meio = angulo * Mathf.Deg2Rad / 2;
-			Vector3 v = eixo * (MathF.Sin(meio) / m);
+			Vector3 v = eixo * (MathF.Sin(meio) / eixo.magnitude);
 			return new Quaternion(v.x, v.y, v.z, MathF.Cos(meio));
 		}
 		public static Quaternion Euler(float x, float y, float z){

@@ -161,8 +161,10 @@ namespace UnityEngine {
 		internal void Move(){
 			if(isKinematic)
 				return;
-			transform.position = transform.position + velocity * Motor.passo;
-			transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * Motor.passo * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+			if(velocity.magnitude > 0)
+				transform.position = transform.position + velocity * Motor.passo;
+			if(angularVelocity.magnitude > 0)
+				transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * Motor.passo * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
 		}
 	}
 
