@@ -66,6 +66,7 @@ public static class Exemplo {
 			case Nirvana nirvana: nirvana.forca = numero; break;
 			case InterfaceForca interfaceForca: interfaceForca.esqueleto = raiz.transform.Find("Hips").gameObject; break;
 			case RagdollJoint ragdollJoint: ragdollJoint.Freeze(numero); break;
+			case TesteCallContext testeCallContext: testeCallContext.enderecoTreinador = "127.0.0.1"; braco.AddComponent<Offspring>(); break;
 		}
 	}
 }

@@ -14,6 +14,7 @@ using Monitor = System.Threading.Monitor;
 public class TesteCallContext : MonoBehaviour
 {
 	public Connector test = new Connector ();
+	public string enderecoTreinador = "192.168.0.104";
 	string lastMessage;
 	public Transform PlayerCoord;
 	string novaMensagem;
@@ -27,7 +28,7 @@ public class TesteCallContext : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		offspring = this.GetComponent<Offspring>();
-		Debug.Log (test.fnConnectResult ("192.168.0.104", 10000, System.Environment.MachineName));
+		Debug.Log (test.fnConnectResult (enderecoTreinador, 10000, System.Environment.MachineName));
 		if(test.res!=string.Empty)
 		{
 			Debug.Log (test.res);
