@@ -27,6 +27,7 @@ public class TesteTreinador {
 			}
 			finally {
 				treinador.Kill();
+				treinador.WaitForExit();
 			}
 		}
 	}
