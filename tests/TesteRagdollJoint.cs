@@ -1,16 +1,14 @@
 using UnityEngine;
 using Xunit;
 
+// J8: freezing a bone of the example's scene.
 public class TesteRagdollJoint {
 
 	[Fact]
 	public void FreezePrendeOOssoEUnfreezeSolta(){
-		GameObject ombro = new GameObject("LeftShoulder");
-		GameObject braco = new GameObject("LeftArm");
-		braco.AddComponent<Joint>().connectedBody = ombro.AddComponent<Rigidbody>();
-		RagdollJoint ragdoll = braco.AddComponent<RagdollJoint>();
-
-		ragdoll.Freeze(50);
+		TesteCenas.Roda("RagdollJoint", 50, 1);
+		GameObject braco = TesteCenas.Acha("LeftArm");
+		RagdollJoint ragdoll = braco.GetComponent<RagdollJoint>();
 		ragdoll.Freeze(50);
 		ConfigurableJoint junta = Assert.Single(braco.GetComponents<ConfigurableJoint>());
 		Assert.Equal(ConfigurableJointMotion.Locked, junta.xMotion);
@@ -22,12 +20,12 @@ public class TesteRagdollJoint {
 		Assert.Equal(50, junta.slerpDrive.maximumForce);
 		Assert.Equal(1, junta.slerpDrive.positionDamper);
 		Assert.False(junta.configuredInWorldSpace);
-		Assert.Same(ombro.rigidbody, junta.connectedBody);
+		Assert.Same(TesteCenas.Acha("LeftShoulder").rigidbody, junta.connectedBody);
 
 		ragdoll.Unfreeze();
 		Assert.Empty(braco.GetComponents<ConfigurableJoint>());
 		ragdoll.Freeze(20);
-		Assert.NotSame(junta, braco.GetComponent<ConfigurableJoint>());
+		Assert.NotSame(junta, Assert.Single(braco.GetComponents<ConfigurableJoint>()));
 		ragdoll.Freeze(0);
 		Assert.Empty(braco.GetComponents<ConfigurableJoint>());
 	}

@@ -83,10 +83,9 @@ namespace UnityEngine {
 
 		public static void Label(Rect position, string text){ rotulos.Add(text); }
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue){
-			Vector3 c = Motor.clique.GetValueOrDefault(new Vector3(-1, -1, 0));
-			if(c.x < position.x || c.x > position.x + position.width || c.y < position.y || c.y > position.y + position.height)
-				return value;
-			return leftValue + (c.x - position.x) / position.width * (rightValue - leftValue);
+			if(Motor.clique is Vector3 c && c.x >= position.x && c.x <= position.x + position.width && c.y >= position.y && c.y <= position.y + position.height)
+				return leftValue + (c.x - position.x) / position.width * (rightValue - leftValue);
+			return value;
 		}
 	}
 
