@@ -55,7 +55,7 @@ namespace UnityEngine {
 			Envia("OnApplicationQuit");
 		}
 		static List<MonoBehaviour> Scripts(){
-			return cena.ToList().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
+			return cena.SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
 		}
 		static void Envia(string mensagem){
 			Scripts().ForEach(s => Chama(s, mensagem));
