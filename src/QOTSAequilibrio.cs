@@ -19,7 +19,7 @@ public class QOTSAequilibrio : MonoBehaviour {
 						rigidbody.velocity = Vector3.zero;
 						rigidbody.angularVelocity = Vector3.zero;
 						transform.GetChild(0).rigidbody.velocity = Vector3.zero;
-						transform.GetChild(0).rigidbody.velocity = Vector3.zero;
+						transform.GetChild(0).rigidbody.angularVelocity = Vector3.zero;
 					}
 		else if (transform.localRotation.eulerAngles.z > 20 && transform.localRotation.eulerAngles.z < 270){
 			print ("MENOR " );
@@ -28,7 +28,7 @@ public class QOTSAequilibrio : MonoBehaviour {
 			rigidbody.velocity = Vector3.zero;
 			rigidbody.angularVelocity = Vector3.zero;
 			transform.GetChild(0).rigidbody.velocity = Vector3.zero;
-			transform.GetChild(0).rigidbody.velocity = Vector3.zero;
+			transform.GetChild(0).rigidbody.angularVelocity = Vector3.zero;
 				
 		}
 		else
@@ -38,7 +38,7 @@ public class QOTSAequilibrio : MonoBehaviour {
 		
 		
 
-		print (estabilizador * (1 - Mathf.Sin(transform.localRotation.eulerAngles.z)) + " " + transform.localRotation.eulerAngles.z);
-		rigidbody.AddRelativeTorque(Vector3.forward * estabilizador * (1 + Mathf.Sin (transform.localRotation.eulerAngles.z))) ;
+		print (estabilizador * (1 - Mathf.Sin(transform.localRotation.eulerAngles.z * Mathf.Deg2Rad)) + " " + transform.localRotation.eulerAngles.z);
+		rigidbody.AddRelativeTorque(Vector3.forward * estabilizador * (1 + Mathf.Sin (transform.localRotation.eulerAngles.z * Mathf.Deg2Rad))) ;
 	}
 }

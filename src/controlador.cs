@@ -62,6 +62,8 @@ public class controlador : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
+		if(ossos == null)
+			return;
 		if(Input.GetKeyDown(KeyCode.Space)){
 			ossoSelecionado++;
 			if(ossos.Count <= ossoSelecionado){

@@ -91,6 +91,10 @@ public class TesteCenas {
 		Assert.StartsWith("MAIOR \n", maior.ToString());
 		Assert.Equal(antes + 0.01f, equilibrio.estabilizador);
 		Assert.Equal(Quaternion.identity, equilibrio.transform.localRotation);
+		equilibrio.transform.localRotation = Quaternion.Euler(0, 0, 10);
+		equilibrio.rigidbody.angularVelocity = Vector3.zero;
+		Motor.Quadro("");
+		Assert.Equal(equilibrio.estabilizador * (1 + MathF.Sin(MathF.PI / 18)) * 0.02f, equilibrio.rigidbody.angularVelocity.z, 4);
 	}
 
 	[Fact]
