@@ -99,8 +99,7 @@ public class Agente : MonoBehaviour {
 		if(houvePreservacao){
 			display.GetComponent<TextMesh>().color = Color.yellow;
 			float totalDepois = 0;
-			foreach(float d in angulosZ){
-				float f = (float)d;
+			foreach(float f in angulosZ){
 				if(f > 180)
 					totalDepois += f;
 				else
