@@ -11,8 +11,8 @@ public class TesteExeExterno : MonoBehaviour
 {
 void Start()
 {
-                long memory = 0;
                 long peakPagedMem = 0;
+                long peakWorkingSet = 0;
                 long peakVirtualMem = 0;
  Process thisProc = null;
 try
@@ -32,9 +32,9 @@ try
                                                 {
                                                                 // Refresh the current process property values.
                                                                 thisProc.Refresh();
-                                                                memory = thisProc.PeakPagedMemorySize64;
+                                                                peakPagedMem = thisProc.PeakPagedMemorySize64;
                                                                 peakVirtualMem = thisProc.PeakVirtualMemorySize64;
-                                                                peakPagedMem = thisProc.PeakWorkingSet64;
+                                                                peakWorkingSet = thisProc.PeakWorkingSet64;
                                                                 if (thisProc.Responding){
                                                                                 MonoBehaviour.print("Status = Running");
                                                                 }else{
