@@ -35,13 +35,12 @@ public class controlador : MonoBehaviour {
 		dobrarAgulo = 0;
 		
 		//pega esqueleto
-		Transform note = null;
-		note = transform.FindChild("Hips");
-		if(note == null) {
+		Transform quadril = transform.FindChild("Hips");
+		if(quadril == null) {
 			Debug.LogError("esqueleto nao encontrado!");
 			return;
 		}
-		esqueleto = note.gameObject;
+		esqueleto = quadril.gameObject;
 		
 		//inicia lista
 		ossos = new List<GameObject>();
