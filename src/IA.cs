@@ -5,7 +5,7 @@ public class IA : MonoBehaviour {
 
 	public GameObject individoBase;
 	private GameObject[] individuos;
-	private List<Agente> individuos2;
+	private List<Agente> agentes;
 	private int numIndividuos = 1;
 	private int numComandos = 500;
 	private int preservar;
@@ -17,12 +17,12 @@ public class IA : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		individuos = new GameObject[numIndividuos];
-		individuos2 = new List<Agente>();
+		agentes = new List<Agente>();
 		Vector3 posInicial = new Vector3(-10,1,16);
 		for(int i=0; i<numIndividuos; i++){
 			posInicial = posInicial - new Vector3(2.5f,0,0);
 			individuos[i] = (GameObject)Instantiate(individoBase, posInicial, Quaternion.identity );
-			individuos2.Add(individuos[i].transform.Find("Hips/Spine/Spine1/Spine2/LeftShoulder/LeftArm").GetComponent<Agente>());
+			agentes.Add(individuos[i].transform.Find("Hips/Spine/Spine1/Spine2/LeftShoulder/LeftArm").GetComponent<Agente>());
 		}
 		preservar = (int)(0.15f*numIndividuos);
 	}
@@ -31,9 +31,9 @@ public class IA : MonoBehaviour {
 	void Update () {
 		if(!umaVez){
 			umaVez = true;
-			for(int i=0; i<individuos2.Count; i++){
-				individuos2[i].Comandos = criaListaComandosAleatorios();
-				individuos2[i].ComandosAnt = new List<int>(individuos2[i].Comandos) ;
+			for(int i=0; i<agentes.Count; i++){
+				agentes[i].Comandos = criaListaComandosAleatorios();
+				agentes[i].ComandosAnt = new List<int>(agentes[i].Comandos) ;
 			}
 
 		}
@@ -44,19 +44,19 @@ public class IA : MonoBehaviour {
 	}
 	void ciclo(){
 		for(int i=0; i<numIndividuos; i++){
-			if(!individuos2[i].CicloFinalizado)
+			if(!agentes[i].CicloFinalizado)
 				return;
 		}
 		float total = Avaliacao();
-		foreach(Agente a in individuos2)
+		foreach(Agente a in agentes)
 		{
-			a.Comandos = new List<int>(individuos2[0].Comandos);
+			a.Comandos = new List<int>(agentes[0].Comandos);
 
 			a.AtualizaDisplay();
 
 		} 
 		for(int i=0; i<numIndividuos; i++){
-			individuos2[i].CicloFinalizado = false;
+			agentes[i].CicloFinalizado = false;
 		}
 	}
 	List<int> criaListaComandosAleatorios(){
@@ -79,11 +79,11 @@ public class IA : MonoBehaviour {
 	float Avaliacao(){
 		float total = 0;
 		for(int i=0; i<numIndividuos; i++){
-			individuos2[i].Pontuacao = Avalia(individuos2[i].AnguloZ);
-			total += individuos2[i].Pontuacao;
+			agentes[i].Pontuacao = Avalia(agentes[i].AnguloZ);
+			total += agentes[i].Pontuacao;
 		}
 		print("Total: " + total + " Media" + total/numIndividuos);
-		individuos2.Sort(ComparaPontuacao);
+		agentes.Sort(ComparaPontuacao);
 		return total;
 	}
 
@@ -174,26 +174,26 @@ public class IA : MonoBehaviour {
 		}
 		int k = 1;
 		foreach(List<int> l in novosComandos){
-			individuos2[individuos2.Count - k].Comandos = l;
-			individuos2[individuos2.Count - k].houveRecombinacao = true;
+			agentes[agentes.Count - k].Comandos = l;
+			agentes[agentes.Count - k].houveRecombinacao = true;
 			k++;
 		}
 	}
 	Agente Roleta(float total){
 		float roleta = Random.value*total;
-		foreach(Agente a in individuos2){
+		foreach(Agente a in agentes){
 			roleta -= a.Pontuacao;
 			if(roleta <= 0)
 				return a;
 		}
-		return individuos2[individuos2.Count - 1];
+		return agentes[agentes.Count - 1];
 	}
 	int PontoCorte(int inicial){
 		return (int)(Random.value * (numComandos-inicial)) + inicial;
 	}
 	void Mutacao(){
 		int k = 1;
-		foreach(Agente individuo in individuos2){ 
+		foreach(Agente individuo in agentes){ 
 			individuo.Posicao = k;
 			k++;
 			if(k > preservar){
