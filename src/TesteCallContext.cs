@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using SharpConnect;
-using Monitor = System.Threading.Monitor;
 
 public class TesteCallContext : MonoBehaviour
 {
